@@ -1,0 +1,5 @@
+namespace ProgressBar{
+	public interface IDecrementable {
+		void DecrementValue(float dec);
+	}
+}

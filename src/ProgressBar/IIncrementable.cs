@@ -1,0 +1,5 @@
+namespace ProgressBar{
+	public interface IIncrementable {
+		void IncrementValue(float inc);
+	}
+}
