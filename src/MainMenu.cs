@@ -57,6 +57,7 @@ public class MainMenu : MonoBehaviour
     {
         // Keeps the device screen awake while the menu is open.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        buttonAudio = GetComponent<AudioSource> ();
         colourPref = PlayerPrefs.GetString ("Colour");
         mapPref = PlayerPrefs.GetString ("Map");
         controlsPref = PlayerPrefs.GetString ("Controls");
@@ -70,6 +71,7 @@ public class MainMenu : MonoBehaviour
         handlingPref = PlayerPrefs.GetFloat ("Handling", 1f);
         speedPref = PlayerPrefs.GetFloat ("Speed", 70f);
 
+        PlayerMotor.rewardCounter = PlayerPrefs.GetInt ("RewardCounter");
         startRewardText.text = PlayerMotor.rewardCounter + string.Empty;
         
 

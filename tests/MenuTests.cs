@@ -1,0 +1,174 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : Game {
+
+	MainMenu menu;
+
+	void Open () {
+		Load ("Menu");
+		menu = Get<MainMenu> ();
+	}
+
+	[Fact]
+	public void MenuOpensWithTheSavedBalanceAndLocksLevelsFromTheSavedLevelNo () {
+		PlayerPrefs.SetInt ("RewardCounter", 1200);
+		PlayerPrefs.SetInt ("LevelNo", 3);
+		Open ();
+		Assert.Equal ("1200", menu.startRewardText.text);
+		for (int i = 0; i < 10; i++) {
+			Assert.Equal (i < 3, menu.levelButton [i].enabled);
+			Assert.Equal (i < 3, menu.unlockedImage [i].enabled);
+		}
+		PlayerPrefs.SetInt ("LevelNo", 0);
+		Open ();
+		Assert.True (menu.levelButton [0].enabled);
+		Assert.False (menu.levelButton [1].enabled);
+	}
+
+	[Fact]
+	public void PlaySettingsAndBackSwitchPages () {
+		PlayerPrefs.SetString ("Controls", "Swipe");
+		PlayerPrefs.SetString ("Engine", "Auto");
+		PlayerPrefs.SetString ("Sound", "Off");
+		Open ();
+		menu.Play ();
+		Assert.False (menu.mainPage.activeSelf);
+		Assert.True (menu.playPage.activeSelf && menu.scenePage.activeSelf);
+		Assert.True (menu.GetComponent<AudioSource> ().isPlaying);
+		menu.Back ();
+		Assert.True (menu.mainPage.activeSelf);
+		Assert.False (menu.playPage.activeSelf || menu.scenePage.activeSelf);
+		menu.Settings ();
+		Assert.True (menu.settingsPage.activeSelf);
+		Assert.True (menu.swipeImage.gameObject.activeSelf && menu.autoImage.gameObject.activeSelf && menu.offImage.gameObject.activeSelf);
+		Assert.False (menu.tiltImage.gameObject.activeSelf || menu.manualImage.gameObject.activeSelf || menu.onImage.gameObject.activeSelf);
+		menu.Back ();
+		Assert.False (menu.settingsPage.activeSelf);
+	}
+
+	[Fact]
+	public void SettingsShowTheChoiceAndSaveIt () {
+		Open ();
+		menu.Settings ();
+		menu.Controls ("Swipe");
+		menu.Engine ("Auto");
+		menu.Sound ("Off");
+		Assert.True (menu.swipeImage.gameObject.activeSelf && menu.autoImage.gameObject.activeSelf && menu.offImage.gameObject.activeSelf);
+		Assert.False (menu.tiltImage.gameObject.activeSelf || menu.manualImage.gameObject.activeSelf || menu.onImage.gameObject.activeSelf);
+		Assert.Equal ("Swipe Auto Off", PlayerPrefs.GetString ("Controls") + " " + PlayerPrefs.GetString ("Engine") + " " + PlayerPrefs.GetString ("Sound"));
+		menu.Controls ("Tilt");
+		menu.Engine ("Manual");
+		menu.Sound ("On");
+		Assert.True (menu.tiltImage.gameObject.activeSelf && menu.manualImage.gameObject.activeSelf && menu.onImage.gameObject.activeSelf);
+		Assert.False (menu.swipeImage.gameObject.activeSelf || menu.autoImage.gameObject.activeSelf || menu.offImage.gameObject.activeSelf);
+		Assert.Equal ("Tilt Manual On", PlayerPrefs.GetString ("Controls") + " " + PlayerPrefs.GetString ("Engine") + " " + PlayerPrefs.GetString ("Sound"));
+	}
+
+	[Fact]
+	public void MapSavesTheMapAndMovesToTheLevelPage () {
+		Open ();
+		menu.Play ();
+		menu.Map ("Desert");
+		Assert.Equal ("Desert", PlayerPrefs.GetString ("Map"));
+		Assert.False (menu.scenePage.activeSelf);
+		Assert.True (menu.levelPage.activeSelf);
+	}
+
+	[Fact]
+	public void LevelShowsAndSavesItsDistanceAndReward () {
+		Open ();
+		menu.Map ("Green");
+		menu.Level (4);
+		Assert.True (menu.levelInfoPage.activeSelf && menu.levelPageBlurred.activeSelf);
+		Assert.False (menu.levelPage.activeSelf);
+		Assert.Equal ("4 25 Km 400 $", menu.levelInfoText.text + " " + menu.distanceInfoText.text + " " + menu.rewardInfoText.text);
+		Assert.Equal (4, PlayerPrefs.GetInt ("LevelNo"));
+		Assert.Equal (25, PlayerPrefs.GetFloat ("Distance"));
+		Assert.Equal (400, PlayerPrefs.GetInt ("Reward"));
+		menu.BackForLevelPage ();
+		Assert.True (menu.levelPage.activeSelf);
+		Assert.False (menu.levelInfoPage.activeSelf || menu.levelPageBlurred.activeSelf);
+	}
+
+	[Fact]
+	public void ColourIsSavedAndTheUpgradePageShowsItWithTheStatBars () {
+		Open ();
+		menu.Colour ("Purple");
+		menu.BlueCar ();
+		Assert.True (menu.blueCAr.gameObject.activeSelf);
+		Assert.False (menu.redCAr.gameObject.activeSelf || menu.purpleCAr.gameObject.activeSelf || menu.yellowCAr.gameObject.activeSelf);
+		Assert.Equal ("Purple", PlayerPrefs.GetString ("Colour"));
+		menu.CarUpgradation ();
+		Program.Run (0.02f);
+		Assert.True (menu.carUpgradationPage.activeSelf);
+		Assert.True (menu.purpleCAr.gameObject.activeSelf);
+		Assert.False (menu.blueCAr.gameObject.activeSelf);
+		for (int i = 0; i < 4; i++)
+			Assert.Equal (i == 0, menu.handlingLoading [i].gameObject.activeSelf && menu.speedLoading [i].gameObject.activeSelf);
+		Assert.Equal (0.25f, Get<HandligChangeSlider> ().handlingImage.fillAmount);
+	}
+
+	[Fact]
+	public void ArrowsStepTheTiersWithTheirPrices () {
+		Open ();
+		menu.CarUpgradation ();
+		Text price = menu.upgradeButton.GetComponentInChildren<Text> ();
+		foreach (string expected in new[] { "300 $", "1500 $", "4500 $", "4500 $" }) {
+			menu.RightButton ();
+			Assert.Equal (expected, price.text);
+		}
+		Assert.True (menu.handlingLoading [3].gameObject.activeSelf && menu.speedLoading [3].gameObject.activeSelf);
+		Assert.False (menu.handlingLoading [2].gameObject.activeSelf || menu.speedLoading [2].gameObject.activeSelf);
+		menu.LeftButton ();
+		Assert.Equal ("1500 $", price.text);
+		Assert.True (menu.handlingLoading [2].gameObject.activeSelf && menu.speedLoading [2].gameObject.activeSelf);
+		menu.LeftButton ();
+		menu.LeftButton ();
+		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+		menu.LeftButton ();
+		Assert.True (menu.handlingLoading [0].gameObject.activeSelf);
+		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void BuyingUpgradesWithEnoughCoinsAndRefusesWithTooFew () {
+		PlayerPrefs.SetInt ("RewardCounter", 1000);
+		Open ();
+		menu.CarUpgradation ();
+		menu.RightButton ();
+		menu.UpgradeFeatures ();
+		Assert.Equal (0.75f, PlayerPrefs.GetFloat ("Handling"));
+		Assert.Equal (80, PlayerPrefs.GetFloat ("Speed"));
+		Assert.Equal (700, PlayerPrefs.GetInt ("RewardCounter"));
+		Assert.Equal ("700", menu.startRewardText.text);
+		Assert.Equal ("First", PlayerPrefs.GetString ("UpgradeTime"));
+		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+		menu.RightButton ();
+		menu.UpgradeFeatures ();
+		Assert.True (menu.cantBuy.gameObject.activeSelf);
+		Assert.Equal ("You Don't Have Enough Money To Buy", menu.cantBuy.text);
+		Assert.Equal (700, PlayerPrefs.GetInt ("RewardCounter"));
+		Program.Run (0.9f);
+		Assert.True (menu.cantBuy.gameObject.activeSelf);
+		Program.Run (0.2f);
+		Assert.False (menu.cantBuy.gameObject.activeSelf);
+		// The tier just bought keeps its button hidden.
+		menu.LeftButton ();
+		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PlayGameLoadsTheRaceAndExitQuits () {
+		Open ();
+		menu.PlayGame ();
+		Assert.Equal ("Main", SceneManager.GetActiveScene ().name);
+		Program.Run (0.1f);
+		Assert.True (GameObject.FindWithTag ("Player"));
+		Load ("Menu");
+		Get<MainMenu> ().Exit ();
+		Assert.True (Engine.quit);
+	}
+}
