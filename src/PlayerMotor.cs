@@ -209,6 +209,8 @@ public class PlayerMotor : MonoBehaviour {
 			canTilt = false;
 		}
 
+		raceImagePressed = GameObject.FindWithTag ("RaceButton").GetComponent <Image> ();
+		brakeImagePressed = GameObject.FindWithTag ("BrakeButton").GetComponent <Image> ();
 		// Automatic engine hides the race and brake buttons, so speed is left to pickups and
 		// crashes.
 		if (enginePref == "Manual") {
@@ -241,8 +243,6 @@ public class PlayerMotor : MonoBehaviour {
 		rights = 1;
 
 		fireNos = 0;
-		raceImagePressed = GameObject.FindWithTag ("RaceButton").GetComponent <Image> ();
-		brakeImagePressed = GameObject.FindWithTag ("BrakeButton").GetComponent <Image> ();
 
 	}
 
@@ -467,7 +467,6 @@ public class PlayerMotor : MonoBehaviour {
 			cameraObject.GetComponent<MotionBlur> ().blurAmount = 0f;
 			playerSpeedRotate=5f;
 			speed=playerSpeedRotate;
-			playerSpeed=playerSpeedRotate;
 			Debug.Log ("Brake_Limit");
 			rb.transform.Rotate (4, 0, 0);
 			rb.transform.position = new Vector3 (rb.transform.position.x, -0.02f, rb.transform.position.z-0.02f);
