@@ -12,6 +12,16 @@ public class MenuTests : Game {
 		menu = Get<MainMenu> ();
 	}
 
+	/// <summary>
+	/// The settings page's choice of each pair, when just one image of the pair shows.
+	/// </summary>
+	string Shown () {
+		string shown = "";
+		foreach ((Image a, Image b) in new[] { (menu.tiltImage, menu.swipeImage), (menu.autoImage, menu.manualImage), (menu.onImage, menu.offImage) })
+			shown += (a.gameObject.activeSelf == b.gameObject.activeSelf ? "?" : a.gameObject.activeSelf ? a.name : b.name) + " ";
+		return shown.Trim ();
+	}
+
 	[Fact]
 	public void MenuOpensWithTheSavedBalanceAndLocksLevelsFromTheSavedLevelNo () {
 		PlayerPrefs.SetInt ("RewardCounter", 1200);
@@ -43,8 +53,7 @@ public class MenuTests : Game {
 		Assert.False (menu.playPage.activeSelf || menu.scenePage.activeSelf);
 		menu.Settings ();
 		Assert.True (menu.settingsPage.activeSelf);
-		Assert.True (menu.swipeImage.gameObject.activeSelf && menu.autoImage.gameObject.activeSelf && menu.offImage.gameObject.activeSelf);
-		Assert.False (menu.tiltImage.gameObject.activeSelf || menu.manualImage.gameObject.activeSelf || menu.onImage.gameObject.activeSelf);
+		Assert.Equal ("Swipe Auto SoundOff", Shown ());
 		menu.Back ();
 		Assert.False (menu.settingsPage.activeSelf);
 	}
@@ -53,18 +62,13 @@ public class MenuTests : Game {
 	public void SettingsShowTheChoiceAndSaveIt () {
 		Open ();
 		menu.Settings ();
-		menu.Controls ("Swipe");
-		menu.Engine ("Auto");
-		menu.Sound ("Off");
-		Assert.True (menu.swipeImage.gameObject.activeSelf && menu.autoImage.gameObject.activeSelf && menu.offImage.gameObject.activeSelf);
-		Assert.False (menu.tiltImage.gameObject.activeSelf || menu.manualImage.gameObject.activeSelf || menu.onImage.gameObject.activeSelf);
-		Assert.Equal ("Swipe Auto Off", PlayerPrefs.GetString ("Controls") + " " + PlayerPrefs.GetString ("Engine") + " " + PlayerPrefs.GetString ("Sound"));
-		menu.Controls ("Tilt");
-		menu.Engine ("Manual");
-		menu.Sound ("On");
-		Assert.True (menu.tiltImage.gameObject.activeSelf && menu.manualImage.gameObject.activeSelf && menu.onImage.gameObject.activeSelf);
-		Assert.False (menu.swipeImage.gameObject.activeSelf || menu.autoImage.gameObject.activeSelf || menu.offImage.gameObject.activeSelf);
-		Assert.Equal ("Tilt Manual On", PlayerPrefs.GetString ("Controls") + " " + PlayerPrefs.GetString ("Engine") + " " + PlayerPrefs.GetString ("Sound"));
+		foreach (string[] choice in new[] { new[] { "Swipe", "Auto", "Off" }, new[] { "Tilt", "Manual", "On" } }) {
+			menu.Controls (choice [0]);
+			menu.Engine (choice [1]);
+			menu.Sound (choice [2]);
+			Assert.Equal (choice [0] + " " + choice [1] + " Sound" + choice [2], Shown ());
+			Assert.Equal (choice, new[] { PlayerPrefs.GetString ("Controls"), PlayerPrefs.GetString ("Engine"), PlayerPrefs.GetString ("Sound") });
+		}
 	}
 
 	[Fact]
