@@ -70,6 +70,10 @@ public class MainMenu : MonoBehaviour
         // yet.
         handlingPref = PlayerPrefs.GetFloat ("Handling", 1f);
         speedPref = PlayerPrefs.GetFloat ("Speed", 70f);
+        handlingValue = handlingPref;
+        speedValue = speedPref;
+        // UpgradeTime names the last purchase, so the next one follows it; 1 when nothing was bought.
+        buyNo = 2 + System.Array.IndexOf (new string[] { "First", "Second", "Third" }, PlayerPrefs.GetString ("UpgradeTime"));
 
         PlayerMotor.rewardCounter = PlayerPrefs.GetInt ("RewardCounter");
         startRewardText.text = PlayerMotor.rewardCounter + string.Empty;
@@ -349,15 +353,15 @@ public class MainMenu : MonoBehaviour
             buyValue = 4500;
         }
 
-        // The button is shown by default and hidden only when UpgradeTime shows this tier was
-        // already bought.
+        // The button is shown by default and hidden only when buyNo shows this tier was already
+        // bought.
         upgradeButton.gameObject.SetActive (true);
-        if (PlayerPrefs.GetString ("UpgradeTime") == "First" && countForLimit == 2) {
+        if (buyNo >= 2 && countForLimit == 2) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("First Time Buy");
         }
 
-        if (PlayerPrefs.GetString ("UpgradeTime") == "Second" && countForLimit == 3) {
+        if (buyNo >= 3 && countForLimit == 3) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("Second Time Buy");
         }
@@ -365,7 +369,6 @@ public class MainMenu : MonoBehaviour
         if (PlayerPrefs.GetString ("UpgradeTime") == "Third" && countForLimit == 4) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("Third Time Buy");
-            return;
         }
 
         upgradeButton.GetComponentInChildren<Text>().text = buyValue + " $";
@@ -401,12 +404,13 @@ public class MainMenu : MonoBehaviour
             buyValue = 4500;
         }
 
-        if (PlayerPrefs.GetString ("UpgradeTime") == "First" && countForLimit == 2) {
+        upgradeButton.gameObject.SetActive (true);
+        if (buyNo >= 2 && countForLimit == 2) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("First Time Buy");
         }
         
-        if (PlayerPrefs.GetString ("UpgradeTime") == "Second" && countForLimit == 3) {
+        if (buyNo >= 3 && countForLimit == 3) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("Second Time Buy");
         }
@@ -438,14 +442,15 @@ public class MainMenu : MonoBehaviour
         }        
     }
     /// <summary>
-    /// Purchases advance strictly by buyNo. Each one lowers handling by 0.25, raises speed by 10,
+    /// Purchases advance strictly by buyNo, each on its own tier; a tier further on shows "Please
+    /// Upgrade Previous Features". Each one lowers handling by 0.25, raises speed by 10,
     /// and saves the new values, the coin balance and UpgradeTime. Example: 1000 coins minus a 300
     /// tier leaves 700.
     /// </summary>
     public void UpgradeFeatures()
     {
         if (PlayerMotor.rewardCounter >= buyValue) {
-            if (buyNo == 1) {
+            if (buyNo == 1 && countForLimit == 2) {
                 buyNo++;
                 handlingValue = handlingValue - 0.25f;
                 PlayerPrefs.SetFloat ("Handling", handlingValue);
@@ -463,17 +468,19 @@ public class MainMenu : MonoBehaviour
                 startRewardText.text = PlayerMotor.rewardCounter + string.Empty; 
                 Debug.Log ("PlayerMotor. rewardCounter :" + PlayerMotor.rewardCounter);
 
-                // RightButton and LeftButton read this marker to hide the button on the tier just
-                // bought.
+                // Start reads this marker back into buyNo, and RightButton and LeftButton into
+                // hiding the button on the tiers bought.
                 PlayerPrefs.SetString ("UpgradeTime", "First");
                 Debug.Log ("Upgrade Time" +  PlayerPrefs.GetString ("UpgradeTime"));
                 return;
 
-            } else if (buyNo == 2) {
+            } else if (buyNo == 2 && countForLimit == 3) {
                 buyNo++;
                 handlingValue = handlingValue - 0.25f;
                 PlayerPrefs.SetFloat ("Handling", handlingValue);
                 Debug.Log ("Right_Handling VAlue:" + PlayerPrefs.GetFloat ("Handling"));
+
+                upgradeButton.gameObject.SetActive (false);
 
                 speedValue = speedValue + 10;
                 PlayerPrefs.SetFloat ("Speed", speedValue);
@@ -487,14 +494,13 @@ public class MainMenu : MonoBehaviour
                 PlayerPrefs.SetString ("UpgradeTime", "Second");
                 Debug.Log ("Upgrade Time" + PlayerPrefs.GetString ("UpgradeTime"));
                 return;
-            } else {
-                StartCoroutine (UpgradePrevious ());
-            }
-            if (buyNo == 3) {
+            } else if (buyNo == 3 && countForLimit == 4) {
                 buyNo++;
                 handlingValue = handlingValue - 0.25f;
                 PlayerPrefs.SetFloat ("Handling", handlingValue);
                 Debug.Log ("Right_Handling VAlue:" + PlayerPrefs.GetFloat ("Handling"));
+
+                upgradeButton.gameObject.SetActive (false);
 
                 speedValue = speedValue + 10;
                 PlayerPrefs.SetFloat ("Speed", speedValue);

@@ -354,7 +354,7 @@ public class PlayerMotor : MonoBehaviour {
 		Debug.Log ("Jump Power");
 	}
 
-	IEnumerator EnemyDestruction()
+	IEnumerator EnemyDestruction(GameObject enemyObject)
 	{
 		Debug.Log("ENEMY_Destruction"+enemyObject);
 		enemyObject.transform.Rotate (new Vector3 (200, 0, 100));
@@ -589,6 +589,7 @@ public class PlayerMotor : MonoBehaviour {
 						rb.position = Vector3.MoveTowards (transform.position, new Vector3 (0, 0, transform.position.z), 100);
 						rb.position = new Vector3 (Mathf.Clamp (rb.position.x, boundary.xMin, boundary.xMax), 0, rb.position.z);
 						lefts = 1;
+						rights = 1;
 						Debug.Log ("Left");
 						StartCoroutine (Shake ());
 						StartCoroutine (Shake ());
@@ -613,6 +614,7 @@ public class PlayerMotor : MonoBehaviour {
 						rb.position = Vector3.MoveTowards (transform.position, new Vector3 (0, 0, transform.position.z), 100);
 						rb.position = new Vector3 (Mathf.Clamp (rb.position.x, boundary.xMin, boundary.xMax), 0, rb.position.z);
 						rights = 1;
+						lefts = 1;
 						Debug.Log ("Left");
 						StartCoroutine (Shake ());
 						StartCoroutine (Shake ());
@@ -715,11 +717,11 @@ public class PlayerMotor : MonoBehaviour {
 			}
 			else
 			{
-				// Only one enemyObject is tracked. A second hit within the 0.17 s animation
-				// replaces the reference the running coroutine uses.
+				// Each hit hands its own enemy to the coroutine, so a second hit within the 0.17 s
+				// animation throws and destroys both.
 				enemyObject = other.gameObject;
 				Debug.Log("enemyObject"+enemyObject);
-				StartCoroutine (EnemyDestruction ());
+				StartCoroutine (EnemyDestruction (enemyObject));
 			}
 		}
 	}

@@ -135,31 +135,64 @@ public class MenuTests : Game {
 		menu.LeftButton ();
 		Assert.True (menu.handlingLoading [0].gameObject.activeSelf);
 		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+		// With every tier bought, their buttons stay hidden and the bars still step back to the first.
+		PlayerPrefs.SetString ("UpgradeTime", "Third");
+		Open ();
+		menu.CarUpgradation ();
+		for (int i = 0; i < 3; i++) {
+			menu.RightButton ();
+			Assert.False (menu.upgradeButton.gameObject.activeSelf);
+		}
+		for (int i = 0; i < 3; i++)
+			menu.LeftButton ();
+		Assert.True (menu.handlingLoading [0].gameObject.activeSelf && menu.speedLoading [0].gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void BuyingUpgradesWithEnoughCoinsAndRefusesWithTooFew () {
-		PlayerPrefs.SetInt ("RewardCounter", 1000);
+		PlayerPrefs.SetInt ("RewardCounter", 1600);
 		Open ();
 		menu.CarUpgradation ();
 		menu.RightButton ();
+		menu.RightButton ();
+		// A tier further on waits for the ones before it.
+		menu.UpgradeFeatures ();
+		Assert.Equal ("Please Upgrade Previous Features", menu.cantBuy.text);
+		Assert.Equal (1600, PlayerPrefs.GetInt ("RewardCounter"));
+		Program.Run (1.1f);
+		menu.LeftButton ();
 		menu.UpgradeFeatures ();
 		Assert.Equal (0.75f, PlayerPrefs.GetFloat ("Handling"));
 		Assert.Equal (80, PlayerPrefs.GetFloat ("Speed"));
-		Assert.Equal (700, PlayerPrefs.GetInt ("RewardCounter"));
-		Assert.Equal ("700", menu.startRewardText.text);
+		Assert.Equal (1300, PlayerPrefs.GetInt ("RewardCounter"));
+		Assert.Equal ("1300", menu.startRewardText.text);
 		Assert.Equal ("First", PlayerPrefs.GetString ("UpgradeTime"));
 		Assert.False (menu.upgradeButton.gameObject.activeSelf);
 		menu.RightButton ();
 		menu.UpgradeFeatures ();
 		Assert.True (menu.cantBuy.gameObject.activeSelf);
 		Assert.Equal ("You Don't Have Enough Money To Buy", menu.cantBuy.text);
-		Assert.Equal (700, PlayerPrefs.GetInt ("RewardCounter"));
+		Assert.Equal (1300, PlayerPrefs.GetInt ("RewardCounter"));
 		Program.Run (0.9f);
 		Assert.True (menu.cantBuy.gameObject.activeSelf);
 		Program.Run (0.2f);
 		Assert.False (menu.cantBuy.gameObject.activeSelf);
 		// The tier just bought keeps its button hidden.
+		menu.LeftButton ();
+		Assert.False (menu.upgradeButton.gameObject.activeSelf);
+		// The next session goes on from the saved purchase, one tier at a time.
+		PlayerPrefs.SetInt ("RewardCounter", 10000);
+		Open ();
+		menu.CarUpgradation ();
+		menu.RightButton ();
+		menu.RightButton ();
+		menu.UpgradeFeatures ();
+		Assert.Equal (new[] { 0.5f, 90, 8500 }, new[] { PlayerPrefs.GetFloat ("Handling"), PlayerPrefs.GetFloat ("Speed"), PlayerPrefs.GetInt ("RewardCounter") });
+		menu.RightButton ();
+		menu.UpgradeFeatures ();
+		Assert.False (menu.cantBuy.gameObject.activeSelf);
+		Assert.Equal (new[] { 0.25f, 100, 4000 }, new[] { PlayerPrefs.GetFloat ("Handling"), PlayerPrefs.GetFloat ("Speed"), PlayerPrefs.GetInt ("RewardCounter") });
+		menu.LeftButton ();
 		menu.LeftButton ();
 		Assert.False (menu.upgradeButton.gameObject.activeSelf);
 	}

@@ -52,6 +52,14 @@ public class ProgressBarTests {
 		Assert.Equal ("100 %", text.text);
 		Run (1);
 		Assert.Equal (1, completed);
+		// A value set before the bar's Start is kept, and the fill still starts from empty.
+		ProgressRadialBehaviour early = new GameObject ("Early").AddComponent<ProgressRadialBehaviour> ();
+		early.ProgressSpeed = 1;
+		early.Value = 40;
+		Run (0.2f);
+		Assert.Equal (0.2f, early.GetComponent<Image> ().fillAmount, 3);
+		Run (1);
+		Assert.Equal (0.4f, early.GetComponent<Image> ().fillAmount, 3);
 	}
 
 	[Fact]

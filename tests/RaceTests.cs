@@ -117,7 +117,7 @@ public class RaceTests : Game {
 		Race (controls: "Swipe");
 		Program.Swipe (100, 0);
 		Assert.Equal (0, motor.transform.position.x);
-		foreach ((float dx, float x) in new[] { (200f, 23.5f), (-200f, 0f), (-200f, -23.5f), (200f, 0f) }) {
+		foreach ((float dx, float x) in new[] { (200f, 23.5f), (-200f, 0f), (200f, 23.5f), (-200f, 0f), (-200f, -23.5f), (200f, 0f), (-200f, -23.5f) }) {
 			Program.Swipe (dx, 10);
 			Assert.Equal (x, motor.transform.position.x);
 		}
@@ -126,7 +126,10 @@ public class RaceTests : Game {
 	[Fact]
 	public void WavesSpawnAheadUntilCanPowerIsCleared () {
 		Race ();
+		foreach (GameObject prefab in controller.powers)
+			prefab.transform.rotation = Quaternion.Euler (30, 45, 0);
 		Program.Run (1.04f);
+		Assert.All (controller.powers, prefab => Assert.True (prefab.transform.rotation == Quaternion.Euler (30, 45, 0)));
 		GameObject enemy = GameObject.FindWithTag ("Enemy");
 		GameObject power = Engine.scene.First (g => g.GetComponent<GameObjectRotate> () != null);
 		Assert.InRange (enemy.transform.position.z - motor.transform.position.z, 49, 50);

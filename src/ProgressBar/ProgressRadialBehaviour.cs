@@ -62,8 +62,8 @@ namespace ProgressBar{
 		/// </summary>
 		void Start () {
 			m_Fill = GetComponent<Image> ();
-			m_Value = 0;
-			SetFillerSize (m_Value);
+			TransitoryValue = 0;
+			SetFillerSize (TransitoryValue);
 		}
 
 		/// <summary>
