@@ -366,7 +366,7 @@ public class MainMenu : MonoBehaviour
             Debug.Log ("Second Time Buy");
         }
 
-        if (PlayerPrefs.GetString ("UpgradeTime") == "Third" && countForLimit == 4) {
+        if (buyNo >= 4 && countForLimit == 4) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("Third Time Buy");
         }
@@ -415,7 +415,7 @@ public class MainMenu : MonoBehaviour
             Debug.Log ("Second Time Buy");
         }
         
-        if (PlayerPrefs.GetString ("UpgradeTime") == "Third" && countForLimit == 4) {
+        if (buyNo >= 4 && countForLimit == 4) {
             upgradeButton.gameObject.SetActive (false);
             Debug.Log ("Third Time Buy");
             return;
@@ -468,8 +468,8 @@ public class MainMenu : MonoBehaviour
                 startRewardText.text = PlayerMotor.rewardCounter + string.Empty; 
                 Debug.Log ("PlayerMotor. rewardCounter :" + PlayerMotor.rewardCounter);
 
-                // Start reads this marker back into buyNo, and RightButton and LeftButton into
-                // hiding the button on the tiers bought.
+                // Start reads this marker back into buyNo, which RightButton and LeftButton use to
+                // hide the button on the tiers bought.
                 PlayerPrefs.SetString ("UpgradeTime", "First");
                 Debug.Log ("Upgrade Time" +  PlayerPrefs.GetString ("UpgradeTime"));
                 return;
