@@ -560,8 +560,8 @@ public class PlayerMotor : MonoBehaviour {
 			float x = swipeDelta.x;
 			float y = swipeDelta.y;
 
-			// Vertical swipes only set flags that the shown code exposes through properties
-			// without acting on them.
+			// Vertical swipes only set flags, which the properties expose and nothing here acts
+			// on.
 			if (Mathf.Abs (x) > Mathf.Abs (y)) //on x axis
 			{
 
