@@ -74,9 +74,9 @@ public class GameController : MonoBehaviour {
 				GameObject car = cars[Random.Range(0, cars.Length)];
 				yield return new WaitForSeconds (startWait);
 				// Cars spawn on the centre line, 50 units ahead of the player.
-				Vector3 powerPosition = new Vector3 (0, 0, player.transform.position.z + 50);
-				Quaternion powerRotation = Quaternion.identity;
-                carGameObject = Instantiate(car, powerPosition, powerRotation) as GameObject;
+				Vector3 carPosition = new Vector3 (0, 0, player.transform.position.z + 50);
+				Quaternion carRotation = Quaternion.identity;
+                carGameObject = Instantiate(car, carPosition, carRotation) as GameObject;
 				yield return new WaitForSeconds (carWait);
 			}
 
