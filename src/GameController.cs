@@ -55,7 +55,6 @@ public class GameController : MonoBehaviour {
 				GameObject power = powers[Random.Range(0, powers.Length)];
 				yield return new WaitForSeconds (startWait);
 				Vector3 powerPosition = new Vector3 (Random.Range(- powerValues.x, powerValues.x), powerValues.y, player.transform.position.z + 50);
-				power.transform.rotation = Quaternion.Euler(power.transform.rotation.eulerAngles);
                 powerGameObject = Instantiate(power, powerPosition, power.transform.rotation) as GameObject;
 				yield return new WaitForSeconds (powerWait);
 			}

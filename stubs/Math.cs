@@ -83,19 +83,6 @@ namespace UnityEngine {
 			return Euler (euler.x, euler.y, euler.z);
 		}
 
-		/// <summary>
-		/// The degrees that Euler turns back into this rotation.
-		/// </summary>
-		public Vector3 eulerAngles {
-			get {
-				float toDegrees = 180 / (float)Math.PI;
-				return new Vector3 (
-					(float)Math.Asin (Mathf.Clamp (2 * (w * x - y * z), -1, 1)) * toDegrees,
-					(float)Math.Atan2 (2 * (x * z + w * y), 1 - 2 * (x * x + y * y)) * toDegrees,
-					(float)Math.Atan2 (2 * (x * y + w * z), 1 - 2 * (x * x + z * z)) * toDegrees);
-			}
-		}
-
 		public static Quaternion Inverse (Quaternion q) {
 			return new Quaternion (-q.x, -q.y, -q.z, q.w);
 		}
